@@ -109,11 +109,11 @@ namespace JALRILOR.Controllers
             {
 
                 // Configure your email settings
-                SmtpClient smtpClient = new SmtpClient("smtp.gmail.com")
+                SmtpClient smtpClient = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"])
                 {
-                    Port = 587,
+                    Port = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]),
                     Credentials = new NetworkCredential("notifier@mail.example", "YOUR_SMTP_PASSWORD"),
-                    EnableSsl = true,
+                    EnableSsl = Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["SmtpEnableSsl"]),
                 };
 
                 MailMessage mailMessage = new MailMessage

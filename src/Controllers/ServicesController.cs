@@ -81,11 +81,11 @@ namespace JALRILOR.Controllers
         {
             try
             {
-                var smtpClient = new SmtpClient("smtp.gmail.com")
+                var smtpClient = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"])
                 {
-                    Port = 587,
+                    Port = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]),
                     Credentials = new NetworkCredential("notifications@clinic.example", "SMTP_PASSWORD_PLACEHOLDER"),
-                    EnableSsl = true,
+                    EnableSsl = Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["SmtpEnableSsl"]),
                 };
                 var message = new MailMessage
                 {
