@@ -5,7 +5,7 @@
 #   host/run.sh test    builds, starts everything on a new database under run/test, runs the tests, stops
 set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
-DATA=${DATA:-$ROOT/run}
+DATA=$ROOT/run
 
 build() {
     dotnet build "$ROOT/src" -nologo -v q
