@@ -66,6 +66,7 @@ namespace JALRILOR.Tests
             Assert.Equal(new object[] { "9844444444", Site.Location, (long)id, equipment }, row);
             Assert.NotNull(Site.Mail(name));
             Assert.Equal("{\"Equmpent\":\"New Order  In Equpments Ricived\"}", Site.Post(visitor, "/Admin/GetTempData").Body());
+            Assert.Equal("{\"Equmpent\":\"New Order  In Equpments Ricived\"}", Site.Get(visitor, "/Admin/GetTempData"));
         }
 
         [Fact]
@@ -77,6 +78,7 @@ namespace JALRILOR.Tests
 
             Assert.EndsWith("/Services/Medical_Equipment_On_show", response.RequestMessage.RequestUri.AbsolutePath);
             Assert.Empty(Site.Rows("select customer_name from BookEqupment where phonenumber = @p0", "9855555555"));
+            Assert.Equal("{\"Equmpent\":null}", Site.Get(visitor, "/Admin/GetTempData"));
         }
     }
 }

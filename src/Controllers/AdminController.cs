@@ -126,7 +126,7 @@ namespace JALRILOR.Controllers
 
                 mailMessage.To.Add("owner@mail.example,staff@mail.example"); // Recipient's email address
 
-                smtpClient.Send(mailMessage);
+                using (smtpClient) using (mailMessage) smtpClient.Send(mailMessage);
             }
             catch (Exception e)
             {
@@ -139,7 +139,7 @@ namespace JALRILOR.Controllers
         {
             string message = TempData["Equmpent"] as string;
             TempData.Keep("Equmpent"); // Keep TempData intact for subsequent requests
-            return Json(new { Equmpent = message });
+            return Json(new { Equmpent = message }, JsonRequestBehavior.AllowGet);
         }
 
         //Logout

@@ -56,7 +56,7 @@ namespace JALRILOR.Controllers
 
                 mailMessage.To.Add("owner@mail.example,enquiries@mail.example"); // Recipient's email address
 
-                smtpClient.Send(mailMessage);
+                using (smtpClient) using (mailMessage) smtpClient.Send(mailMessage);
             }
             catch (Exception e) {
                 Console.WriteLine(e);

@@ -96,7 +96,7 @@ namespace JALRILOR.Controllers
                 };
 
                 message.To.Add("developer@clinic.example,office@clinic.example");
-                smtpClient.Send(message);
+                using (smtpClient) using (message) smtpClient.Send(message);
             }
             catch (Exception ex)
             {
@@ -197,7 +197,7 @@ namespace JALRILOR.Controllers
         [HttpPost]
         public ActionResult bookeqppment(BookEqupment bq, Medical_Equipment_On_RentContext anotherContext,int id)
         {
-            if(bq !=null)
+            if(ModelState.IsValid)
             {
                 TempData["Equmpent"] ="New Order  In Equpments Ricived" ;
             }

@@ -25,7 +25,7 @@ namespace JALRILOR.Models.Admin
             SqlCommand cmd = new SqlCommand("Adminlogin", con);
             cmd.CommandType = CommandType.StoredProcedure;
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 adminlogin adminlogin = new adminlogin();

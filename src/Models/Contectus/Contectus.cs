@@ -40,7 +40,7 @@ namespace JALRILOR.Models.Contectus
             SqlConnection con = new SqlConnection(cs);
             SqlCommand cmd = new SqlCommand("select id, fullname, phonenumber, location, patientcondition from Contectus", con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 Contectus query = new Contectus();

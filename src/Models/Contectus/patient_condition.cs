@@ -26,7 +26,7 @@ namespace JALRILOR.Models.Contectus
             string cmdstr = @"select * from patient_condition";
             SqlCommand cmd = new SqlCommand(cmdstr, con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 patient_condition condition = new patient_condition();

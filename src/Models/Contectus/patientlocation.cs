@@ -19,7 +19,7 @@ namespace JALRILOR.Models.Contectus
             string cmdstr = @"select * from patientlocation";
             SqlCommand cmd = new SqlCommand(cmdstr, con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 patientlocation location = new patientlocation();

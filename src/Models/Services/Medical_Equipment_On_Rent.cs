@@ -40,7 +40,7 @@ namespace JALRILOR.Models.Services
             SqlConnection con = new SqlConnection(cs);
             SqlCommand cmd = new SqlCommand("select id, equipmentname, rentprice, equipmentimage from Medical_Equipment_On_Rent", con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 Medical_Equipment_On_Rent equipment = new Medical_Equipment_On_Rent();

@@ -57,7 +57,7 @@ namespace JALRILOR.Models.Services
             SqlConnection con = new SqlConnection(cs);
             SqlCommand cmd = new SqlCommand("select id, name, phone_number, location, patientcondition, service from critical_care", con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 critical_care care = new critical_care();
@@ -81,7 +81,7 @@ namespace JALRILOR.Models.Services
             SqlConnection con = new SqlConnection(cs);
             SqlCommand cmd = new SqlCommand("select id, Name, phonenumber, location from AmbulanceServices", con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 AmbulanceServices order = new AmbulanceServices();
@@ -103,7 +103,7 @@ namespace JALRILOR.Models.Services
             SqlConnection con = new SqlConnection(cs);
             SqlCommand cmd = new SqlCommand("select customer_name, phonenumber, customer_location, equipmentid, equipmentname from BookEqupment", con);
             con.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
+            using (con) using (SqlDataReader reader = cmd.ExecuteReader())
             while (reader.Read())
             {
                 BookEqupment booking = new BookEqupment();
