@@ -37,7 +37,6 @@ namespace JALRILOR.Models.Admin
                 };
                 adminlogins.Add(adminlogin);
             }
-            con.Close();
             return adminlogins;
         }
     }

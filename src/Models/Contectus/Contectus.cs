@@ -53,7 +53,6 @@ namespace JALRILOR.Models.Contectus
                 };
                 queries.Add(query);
             }
-            con.Close();
             return queries;
         }
     }

@@ -36,7 +36,6 @@ namespace JALRILOR.Models.Contectus
                 };
                 patient_condition.Add(condition);
             }
-            con.Close();
             return patient_condition;
         }
     }

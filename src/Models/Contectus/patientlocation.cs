@@ -29,7 +29,6 @@ namespace JALRILOR.Models.Contectus
                 };
                 patientlocation.Add(location);
             }
-            con.Close();
             return patientlocation;
         }
     }

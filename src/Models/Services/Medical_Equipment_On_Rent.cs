@@ -52,7 +52,6 @@ namespace JALRILOR.Models.Services
                 };
                 equipments.Add(equipment);
             }
-            con.Close();
             return equipments;
         }
     }

@@ -71,7 +71,6 @@ namespace JALRILOR.Models.Services
                 };
                 services.Add(care);
             }
-            con.Close();
             return services;
         }
 
@@ -93,7 +92,6 @@ namespace JALRILOR.Models.Services
                 };
                 orders.Add(order);
             }
-            con.Close();
             return orders;
         }
 
@@ -116,7 +114,6 @@ namespace JALRILOR.Models.Services
                 };
                 bookings.Add(booking);
             }
-            con.Close();
             return bookings;
         }
     }
