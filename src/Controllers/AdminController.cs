@@ -61,8 +61,8 @@ namespace JALRILOR.Controllers
                 FormsAuthentication.SetAuthCookie(c.username, false);
 
                 // Optionally, set a flag or variable to indicate that the user has logged in
-                Session["username"] = c.username.ToString();
-                string uname = HttpUtility.HtmlEncode(c.username.ToString());
+                Session["username"] = c.username;
+                string uname = HttpUtility.HtmlEncode(c.username);
                 SendEmailNotification("Hey Meera This Mail for Your website  A New User Login on your Admin Panal Dashbord ",
                               "<br> User Name is " + uname);
                 // Redirect to the home page or any other desired page
